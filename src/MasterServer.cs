@@ -31,10 +31,10 @@ namespace TeeworldsMasterServerPinger
                 }
                 else {
                     listviewitem.SubItems[1].Text = addresses[0].ToString();
-                    // Only the first address is used, over an IPv4 socket; any send or receive
-                    // failure shows ERROR.
-                    using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
-                    using (UdpClient udpclient = new UdpClient() { Client = socket })
+                    // Only the first address is used, over a socket of its own family; any send
+                    // or receive failure, or no reply within a second, shows ERROR.
+                    using (Socket socket = new Socket(addresses[0].AddressFamily, SocketType.Dgram, ProtocolType.Udp) { ReceiveTimeout = 1000 })
+                    using (UdpClient udpclient = new UdpClient(addresses[0].AddressFamily) { Client = socket })
                     {
                         try
                         {

@@ -1,3 +1,5 @@
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using Xunit;
 
@@ -19,7 +21,7 @@ namespace TeeworldsMasterServerPinger
         }
 
         [Fact]
-        public void a_server_with_nothing_on_8300_shows_its_address_and_error()
+        public void a_server_with_nothing_on_8300_or_that_never_replies_shows_its_address_and_error()
         {
             MasterServer ms = new MasterServer("127.0.0.2");
 
@@ -27,6 +29,15 @@ namespace TeeworldsMasterServerPinger
 
             Assert.Equal("127.0.0.2", ms.getListViewItem().SubItems[1].Text);
             Assert.Equal("ERROR", ms.getListViewItem().SubItems[2].Text);
+
+            using (UdpClient silent = new UdpClient(new IPEndPoint(IPAddress.Parse("127.0.0.3"), 8300)))
+            {
+                MasterServer unanswered = new MasterServer("127.0.0.3");
+
+                unanswered.check();
+
+                Assert.Equal("ERROR", unanswered.getListViewItem().SubItems[2].Text);
+            }
         }
 
         [Fact]
