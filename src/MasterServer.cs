@@ -46,7 +46,7 @@ namespace TeeworldsMasterServerPinger
                             stopwatch.Start();
                             udpclient.Send(new Byte[] { 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 0x63, 0x6f, 0x75, 0x32 }, 14);
                             // Any datagram counts as an answer; its contents are not examined.
-                            Byte[] response = udpclient.Receive(ref endpoint);
+                            udpclient.Receive(ref endpoint);
                             stopwatch.Stop();
 
                             listviewitem.SubItems[2].Text = stopwatch.ElapsedMilliseconds.ToString();
